@@ -133,6 +133,7 @@ public class GameController : MonoBehaviour
 
 	public void IncrementKills()
 	{
+		targetKills++;
 	}
 
 	// Update is called once per frame
