@@ -251,7 +251,7 @@ public class GameController : MonoBehaviour
 		GameObject.Find("Player").GetComponent<GunHanddle>().CurrentGun.Zooming = false;
 		win = true;
 
-		((UIPanel)levelWinGUI.GetComponent<UIPanel>()).enabled = true;
+		levelWinGUI.GetComponent<UIPanel>().enabled = true;
 
 		// Makes sure the completion music plays only once.
 		if (!playingSound)
@@ -289,7 +289,7 @@ public class GameController : MonoBehaviour
 		GameObject.Find("Player").GetComponent<GunHanddle>().CurrentGun.Zooming = false;
 		lose = true;
 
-		((UIPanel)levelLoseGUI.GetComponent<UIPanel>()).enabled = true;
+		levelLoseGUI.GetComponent<UIPanel>().enabled = true;
 
 		showPromotions();
 	}
