@@ -231,13 +231,13 @@ public class GameController : MonoBehaviour
 		// 10 kills gives 12 * 10 * 2 = 240.
 		float pointTally = Mathf.Round(timer) * targetAmount * 2;
 		Debug.Log("Total score: " + pointTally);
-		string eplainationTally = GameObject.Find("LevelWinDescription").GetComponent<UILabel>().text;
+		string explanationTally = GameObject.Find("LevelWinDescription").GetComponent<UILabel>().text;
 		// The label text must contain these placeholders for the tally to appear.
-		eplainationTally = eplainationTally.Replace("{num_seconds}", Mathf.Round(timer).ToString());
-		eplainationTally = eplainationTally.Replace("{num_kills}", targetAmount.ToString());
-		eplainationTally = eplainationTally.Replace("{point_value}", pointTally.ToString());
+		explanationTally = explanationTally.Replace("{num_seconds}", Mathf.Round(timer).ToString());
+		explanationTally = explanationTally.Replace("{num_kills}", targetAmount.ToString());
+		explanationTally = explanationTally.Replace("{point_value}", pointTally.ToString());
 
-		GameObject.Find("LevelWinDescription").GetComponent<UILabel>().text = eplainationTally;
+		GameObject.Find("LevelWinDescription").GetComponent<UILabel>().text = explanationTally;
         // Coins accumulate across levels in PlayerPrefs.
         int points = PlayerPrefs.GetInt(DHConstants.PREF_COINS, 0);
         points += (int)pointTally;
